@@ -1,0 +1,23 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PropSpinner : MonoBehaviour
+{
+	public float rotateSpeed;
+	public float autoRotate;
+	
+	public  void LateUpdate()
+	{
+		
+		// Reads world Z but writes local angles, with X and Y forced to zero. rotateSpeed is in
+		// degrees per second.
+		float z = transform.eulerAngles.z;
+		float localRotate = autoRotate;
+		z += rotateSpeed * Time.deltaTime;
+		
+		transform.localEulerAngles = new Vector3(0, 0, z);
+		float h = Input.GetAxis ("Horizontal");
+		z +=  h * Time.deltaTime;
+
+	}
+}
