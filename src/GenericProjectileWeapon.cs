@@ -11,7 +11,7 @@ public class GenericProjectileWeapon : MonoBehaviour
 	
 	// For internal use
 	public GameObject Griffon;//specific for grifflon... there is a main mind
-	public GriffonCommandScript mind;//for breakdowns of firing,accuracy
+	public GameBrain mind;//for breakdowns of firing,accuracy
 	public GameObject target = null;	//For seeking, track stops
 	public GameObject hunted = null;	//For seeking, track stops
 	public float smooth = 0.0f;			//For seeking, track stops
@@ -98,9 +98,9 @@ public class GenericProjectileWeapon : MonoBehaviour
 		if(!Griffon)
 		{
 				// Without an assigned Griffon, the root of the hierarchy is taken as the owner and
-				// its GriffonCommandScript becomes the mind.
+				// its GameBrain becomes the mind.
 				Griffon = this.transform.root.gameObject;//Get the player object in place
-				mind = Griffon.GetComponent(typeof(GriffonCommandScript)) as GriffonCommandScript;
+				mind = Griffon.GetComponent(typeof(GameBrain)) as GameBrain;
 		}
 			
 		if(mind)
@@ -177,7 +177,7 @@ public class GenericProjectileWeapon : MonoBehaviour
 			if(!Griffon)//Plan B grab griff
 				Griffon = this.transform.root.gameObject;//Get the player object in place
 			
-			mind = Griffon.GetComponent(typeof(GriffonCommandScript)) as GriffonCommandScript;
+			mind = Griffon.GetComponent(typeof(GameBrain)) as GameBrain;
 		}
 		else
 		{

@@ -34,6 +34,13 @@ public class bughole : MonoBehaviour {
 	}
 
 	public void OnTriggerEnter(Collider other) {
+		// A hole kept for the waves opens only through WaveActivate.
+		if (!onlyWaveActivates)
+			Activate();
+	}
+
+	// Sent by GameBrain.goNextWave when this hole is the next wave.
+	public void WaveActivate () {
 		Activate();
 	}
 
