@@ -7,7 +7,7 @@ public class HitPointDamage : MonoBehaviour
 	public GameBrain mind;
 	
 	public float hitPoints = 100;
-	float experienceWorth;
+	public float experienceWorth;
 
 	public GameObject chunk;
 	public GameObject deadBody;

@@ -59,7 +59,7 @@ namespace UnityEngine
 		// An empty scene with no timers; time and input at zero.
 		public static void Clear()
 		{
-			foreach (GameObject o in objects)
+			foreach (GameObject o in objects.ToArray())
 				Wipe(o);
 			objects.Clear();
 			timers.Clear();

@@ -41,13 +41,16 @@ public abstract class Scene : IDisposable
 			Engine.Frame(deltaTime);
 	}
 
-	// Down for one frame, then up.
+	// Down for one frame, then up for one.
 	protected static void Press(string key)
 	{
 		Engine.SetKey(key, true);
 		Run();
 		Engine.SetKey(key, false);
+		Run();
 	}
+
+	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
 	protected static string[] Texts() { return Engine.Drawn.Select(d => d.text ?? d.texture).ToArray(); }
 }
