@@ -60,7 +60,9 @@ static class Program
 	// the ground, an enemy bug as the first wave and a bughole as the next.
 	static void FlightLevel(int level)
 	{
-		Make("Ground", "Untagged", new Vector3(0, -20, 0)).AddComponent<BoxCollider>().size = new Vector3(500, 1, 500);
+		GameObject ground = Make("Ground", "Untagged", new Vector3(0, -20, 0));
+		ground.layer = 8;
+		ground.AddComponent<BoxCollider>().size = new Vector3(500, 1, 500);
 		GameObject vehicle = Make("Griffon", "Player", Vector3.zero);
 		brain = Box<GameBrain>(vehicle, 2);
 		brain.Griffon = vehicle;
@@ -101,7 +103,7 @@ static class Program
 		damage.hitPoints = 20;
 		damage.mind = brain;
 		damage.queueTextLine = 3;
-		bug.AddComponent<BuzzBot>();
+		bug.AddComponent<BuzzBot>().groundLayer = new LayerMask { value = 1 << ground.layer };
 		bug.AddComponent<Animation>();
 		bughole hole = Make("Bughole", "Untagged", new Vector3(20, 0, 40)).AddComponent<bughole>();
 		hole.bug = Engine.Prefab("Bug");

@@ -37,7 +37,6 @@ namespace UnityEngine
 		readonly Transform body;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -108,18 +108,13 @@ namespace UnityEngine
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 
-	// Plays nothing: isPlaying holds from Play to Stop, and playCount counts the Play calls.
+	// Plays nothing: isPlaying holds from Play to Stop.
 	public class AudioSource : Component
 	{
 		public float pitch = 1;
-		public int playCount;
 		public bool isPlaying { get; private set; }
 
-		public void Play()
-		{
-			isPlaying = true;
-			playCount++;
-		}
+		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
 
