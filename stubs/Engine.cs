@@ -142,9 +142,11 @@ namespace UnityEngine
 			if (!(c is MonoBehaviour))
 				return;
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-				if (f.GetValue(c) == null && f.FieldType.IsArray)
+				if (f.GetValue(c) != null)
+					continue;
+				else if (f.FieldType.IsArray)
 					f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
-				else if (f.GetValue(c) == null && f.FieldType == typeof(string))
+				else if (f.FieldType == typeof(string))
 					f.SetValue(c, "");
 		}
 
@@ -215,6 +217,8 @@ namespace UnityEngine
 			due.Sort((a, b) => a.due.CompareTo(b.due));
 			foreach (Timer t in due)
 			{
+				if (t.owner.destroyed)
+					timers.Remove(t);
 				if (!timers.Contains(t) || !Alive(t.owner))
 					continue;
 				if (t.rate > 0)
@@ -227,7 +231,7 @@ namespace UnityEngine
 
 		static void Triggers()
 		{
-			List<Collider> all = Live().FindAll(c => c is Collider).ConvertAll(c => (Collider)c);
+			List<Collider> all = Physics.Colliders(-1);
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in all)
 				foreach (Collider b in all)

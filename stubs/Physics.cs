@@ -73,7 +73,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static List<Collider> Colliders(int layerMask)
+		// The colliders of live objects on the mask's layers.
+		internal static List<Collider> Colliders(int layerMask)
 		{
 			List<Collider> found = new List<Collider>();
 			foreach (GameObject o in Engine.objects)
