@@ -41,6 +41,7 @@
 		// Moves 80% of the way toward the aim point. A last x of 100 and a target x of 200 gives
 		// 180.
 		Vector3 newPosition = Vector3.Lerp(myLastPosition, screenPoint, 0.8f );
+		myLastPosition = newPosition;
 
 		// The texture is drawn at half size and centred on the point. GUI rows count down from the
 		// top, so y is flipped against Screen.height. A 64px texture draws at 32px, offset by 16.

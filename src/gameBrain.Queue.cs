@@ -3,11 +3,12 @@ using UnityEngine;
 public partial class GameBrain
 {
 	/// <summary>
-	/// Shows the first queued line as mission text and keeps the rest queued. An empty queue shows
-	/// nothing.
+	/// Shows the first queued line as mission text and keeps the rest queued. Empty lines are passed
+	/// over; an empty queue shows nothing.
 	/// </summary>
 	public void updateFromQueue()
 	{
+		currentDialogQueue = currentDialogQueue.TrimStart('\n');
 		if (currentDialogQueue == "")
 			return;
 		

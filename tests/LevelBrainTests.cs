@@ -61,10 +61,13 @@ public class LevelBrainTests : Scene
 		Assert.Equal("Plot line 5.", brain.wordsSoFar);
 		Assert.Contains("(hit return to skip)", Texts());
 		brain.addLineToQueue(7);
+		brain.addLineToQueue(13);
 		brain.addToQueue("Extra");
 		Run(41);
 		Assert.Equal("Plot line 7.", brain.fullMissionString);
-		Run(82);
+		Run(60);
+		Assert.Equal("Plot line 13.", brain.fullMissionString);
+		Run(40);
 		Assert.Equal("Extra", brain.fullMissionString);
 		Assert.Equal("", brain.currentDialogQueue);
 		Press("return");

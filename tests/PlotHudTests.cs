@@ -251,6 +251,11 @@ public class PlotHudTests : Scene
 		Run();
 		Assert.Equal(new Rect(480, 352, 64, 64), Drew("plain").rect);
 		Assert.Equal(new Rect(496, 368, 32, 32), Drew("smart").rect);
+		smart.vehicle.Rotate(0, 10, 0);
+		Run(5);
+		Vector3 aim = smart.myCamera.WorldToScreenPoint(smart.vehicle.forward * 60);
+		Assert.True(aim.x > 600);
+		Assert.Equal(aim.x, Drew("smart").rect.x + 16, 0);
 	}
 
 	[Fact]
