@@ -23,7 +23,18 @@ namespace UnityEngine
 		public Vector3 normal { get; internal set; }
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
+		// The transform of the Rigidbody that the collider belongs to (on its object or a parent), else
+		// the collider's own.
+		public Transform transform
+		{
+			get
+			{
+				for (Transform t = collider.transform; t != null; t = t.parent)
+					if (t.GetComponent<Rigidbody>() != null)
+						return t;
+				return collider.transform;
+			}
+		}
 	}
 
 	public abstract class Collider : Component
@@ -73,6 +84,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// Every layer but 2, "Ignore Raycast": what rays and sphere checks without a mask search.
+		public const int DefaultRaycastLayers = ~(1 << 2);
+
 		// The colliders of live objects on the mask's layers.
 		internal static List<Collider> Colliders(int layerMask)
 		{
@@ -132,7 +146,7 @@ namespace UnityEngine
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
 		{
-			return Raycast(origin, direction, out hitInfo, Mathf.Infinity, -1);
+			return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
@@ -143,12 +157,12 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, -1);
+			return Raycast(ray.origin, ray.direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
 		}
 
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
 		{
-			return Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), -1);
+			return Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), DefaultRaycastLayers);
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
@@ -158,6 +172,6 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius, layerMask).Length > 0; }
-		public static bool CheckSphere(Vector3 position, float radius) { return CheckSphere(position, radius, -1); }
+		public static bool CheckSphere(Vector3 position, float radius) { return CheckSphere(position, radius, DefaultRaycastLayers); }
 	}
 }

@@ -231,6 +231,8 @@ public class LevelBrainTests : Scene
 	{
 		GameBrain brain = Brain();
 		Run();
+		Screen.showCursor = false;
+		Screen.lockCursor = true;
 		brain.activateInGameMenu();
 		Assert.True(Screen.showCursor);
 		Assert.False(Screen.lockCursor);

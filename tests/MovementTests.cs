@@ -164,7 +164,9 @@ public class MovementTests : Scene
 		drone.smooth = 0;
 		drone.autoFireDistance = 50;
 		drone.gun = WeaponTests.Gun("", 20);
-		drone.target = Box(0, 1, 10, 1, "Player").gameObject;
+		drone.target = Make("Craft", 0, 1, 10, "Player");
+		drone.target.AddComponent<Rigidbody>();
+		Box(0, 1, 10).transform.parent = drone.target.transform;
 		BoxCollider wall = Box(0, 1, 6);
 		Run(5);
 		Assert.Equal(20, drone.gun.projectilesRemaining);
@@ -214,6 +216,7 @@ public class MovementTests : Scene
 		GameObject player = Box(10, 0, 10, 1, "Player").gameObject;
 		Box(-10, 0, 10, 1, "Player");
 		Box(-5, 0, 5, 1);
+		Box(5, 0, 5, 1, layer: 2);
 		Run();
 		Assert.Equal(player, cam.target);
 		Assert.InRange(cam.transform.eulerAngles.y, 20, 25);
@@ -259,9 +262,10 @@ public class MovementTests : Scene
 		Assert.Null(cam.target);
 		Run(40);
 		Assert.Equal(0, Quaternion.Angle(Quaternion.identity, cam.transform.rotation), 1);
+		GameObject unseen = Make("Unseen", 0, 0, 10, "Player");
 		cam.XRayVision = true;
 		Run();
-		Assert.Equal(GameObject.FindWithTag("Player"), cam.target);
+		Assert.Equal(unseen, cam.target);
 	}
 
 	[Fact]
