@@ -19,7 +19,7 @@
 		Vector3 raycastPoint = new Vector3();
 		
 		// check to see if we hit something in front, if we do, our aim point is there.
-		if (Physics.Raycast (vehicle.position, direction * 60, out hit))
+		if (Physics.Raycast (vehicle.position, direction * 60, out hit, 60))
 			raycastPoint = hit.point;
 		else
 			raycastPoint = vehicle.position + (direction * 60);

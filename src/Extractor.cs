@@ -32,7 +32,7 @@ public class Extractor : MonoBehaviour {
 			claw.transform.localPosition = Vector3.Lerp(claw.transform.localPosition, startLocation + new Vector3(0, 0, -2), 0.7f);
 			hood.transform.localPosition = Vector3.Lerp(hood.transform.localPosition, startLocation + new Vector3(0, 0, -.5f), 0.7f);
 	        RaycastHit hit = new RaycastHit();
-	        int layerMask = 9;
+	        int layerMask = 1 << 9;
 	        Vector3 direction = transform.TransformDirection(Vector3.forward);
 	        
 	        Debug.DrawRay(transform.position, (float)(-3) * direction, Color.white);
@@ -90,7 +90,7 @@ public class Extractor : MonoBehaviour {
 		// This runs after the hold check, so the release frame still uses the extended branch.
 		if(Input.GetKeyUp(KeyCode.G)) {
 			retract = 30;
-			retractSound.Play();
+			if(retractSound) retractSound.Play();
 		}
 		
 	}

@@ -45,8 +45,8 @@ public class FallToGround : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// isSpent makes the single-cloud path run once and also keeps the destroy step from
-		// repeating.
+		// isSpent makes the single-cloud path run once; clearing destroy keeps the destroy step
+		// from repeating.
 		if(counter > numberOfSteps) {
 			if(showJustOneAshCloud) {
 				if(isSpent) return;
@@ -69,6 +69,7 @@ public class FallToGround : MonoBehaviour {
 				
 				
 				Destroy(this.gameObject, 3.0f);
+				destroy = false;
 			}
 		}
 		else {

@@ -73,7 +73,15 @@ public class GarageDoorController : MonoBehaviour
 			// flickerOut snaps the door shut in one step and deactivates it.
 			if(flickerOut)
 			{
-				doorUp.transform.localPosition = startPosition;
+				if(doorUp)
+					doorUp.transform.localPosition = startPosition;
+				else if(doorDown)
+					doorDown.transform.localPosition = startPosition;
+				else
+				{
+					doorLeft.transform.localPosition = startPosition;
+					doorRight.transform.localPosition = startPosition;
+				}
 				percentageClosed2 = 1;
 				closed = true;
 				doorsAreHot = false;

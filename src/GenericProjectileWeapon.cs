@@ -248,11 +248,10 @@ public class GenericProjectileWeapon : MonoBehaviour
 				{
 					updateBrain();
 					// Only guns with a mind and a weaponType disable themselves on their last
-					// round; others stay active and play emptySound next time.
+					// round, which still fires; others stay active and play emptySound next time.
 					if(projectilesRemaining==0)//we just emptied up
 					{
 					this.gameObject.SetActive(false);//You can turn off the gun that you ran dry
-					return;//bail out no need to check for minus 1
 					}
 				}
 			

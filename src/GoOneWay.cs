@@ -22,7 +22,7 @@ public class GoOneWay : MonoBehaviour
 			if(isActive == true)
 				this.gameObject.tag = switchTag;
 			else
-				this.gameObject.tag = string.Empty;
+				this.gameObject.tag = "Untagged";
 		}
 		
 	}

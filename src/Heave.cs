@@ -16,7 +16,7 @@ public class Heave : MonoBehaviour {
 		currentSize = transform.localScale.y;
 		// Spreads growDelta over 60 Update calls; the default 0.4 gives about 0.0067 per call.
 		growAmount = growDelta/60;
-		maxSize = currentSize * growDelta;
+		maxSize = currentSize + growDelta;
 		minSize = currentSize;
 	}	
 	// Update is called once per frame
@@ -33,7 +33,7 @@ public class Heave : MonoBehaviour {
 			growAmount = -growAmount;
 		}
 
-		this.transform.localScale +=  new Vector3(0,currentSize,0);
+		this.transform.localScale = new Vector3(transform.localScale.x,currentSize,transform.localScale.z);
 		
 		
 	}

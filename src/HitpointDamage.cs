@@ -85,7 +85,7 @@ public class HitPointDamage : MonoBehaviour
 				}
 					if (mind) mind.boostExperienceLevel((int)experienceWorth);
 					// queueTextLine and the line after it are both queued; 0 queues nothing.
-					if (queueTextLine > 0) {
+					if (mind && queueTextLine > 0) {
 						mind.addLineToQueue(queueTextLine);
 						mind.addLineToQueue(queueTextLine+1);
 					}

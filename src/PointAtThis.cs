@@ -11,7 +11,7 @@ public class PointAtThis : MonoBehaviour
 	// Update is called once per frame
 public  void Update () 
 {
-		Vector3 moveToward = myCamera.ViewportToScreenPoint(new Vector3(Screen.width/2, Screen.height/2, 0));
+		Vector3 moveToward = myCamera.ScreenToViewportPoint(new Vector3(Screen.width/2, Screen.height/2, 0));
  		Vector3 position = myCamera.ViewportToWorldPoint(moveToward);
 
 		Vector3 fwd = transform.TransformDirection (Vector3.forward) * 10;

@@ -9,9 +9,9 @@ public class PropSpinner : MonoBehaviour
 	public  void LateUpdate()
 	{
 		
-		// Reads world Z but writes local angles, with X and Y forced to zero. rotateSpeed is in
-		// degrees per second.
-		float z = transform.eulerAngles.z;
+		// Reads and writes local angles, with X and Y forced to zero. rotateSpeed is in degrees
+		// per second.
+		float z = transform.localEulerAngles.z;
 		float localRotate = autoRotate;
 		z += rotateSpeed * Time.deltaTime;
 		

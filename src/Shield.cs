@@ -95,7 +95,7 @@ UpdateGUI();
 	public virtual void  Update () {
 
 	// Alpha drops by fadeSpeed each frame, so 0.05 fades full alpha in 20 frames.
-	if (shield.color.a != 0)
+	if (shield.color.a > 0)
 		{
 			float newAlpha = shield.color.a-fadeSpeed;
 			Color newColor = shield.color;

@@ -18,7 +18,7 @@ public class c : MonoBehaviour
             float axis = Input.GetAxis("Vertical");
             // Vertical input moves the object up or down. It also tilts pitch and yaw by the raw
             // axis value, capped at ±15 degrees.
-            float y = base.transform.position.y + (Time.deltaTime + this.mod * axis);
+            float y = base.transform.position.y + (Time.deltaTime * this.mod * axis);
             Vector3 position = base.transform.position;
             position.y = y;
             base.transform.position = position;
@@ -41,7 +41,7 @@ public class c : MonoBehaviour
         {
             float axis2 = Input.GetAxis("Horizontal");
             // Positive horizontal input moves toward negative z.
-            float z = base.transform.position.z - (Time.deltaTime + this.mod * axis2);
+            float z = base.transform.position.z - (Time.deltaTime * this.mod * axis2);
             Vector3 position2 = base.transform.position;
             position2.z = z;
             base.transform.position = position2;

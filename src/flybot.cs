@@ -287,7 +287,7 @@ public class flybot : MonoBehaviour
 					targetList[currentTargetInList].SendMessage("Activate", 1, SendMessageOptions.DontRequireReceiver);
 					
 					// Jumps 90 percent of the way to the new entry.
-					transform.position = Vector3.Slerp(transform.position, targetList[currentTargetInList].transform.position, .9f);
+					transform.position = Vector3.Lerp(transform.position, targetList[currentTargetInList].transform.position, .9f);
 					transform.LookAt(targetList[currentTargetInList].transform.position);
 					target  = targetList[currentTargetInList];
 				}

@@ -853,8 +853,11 @@ public partial class GameBrain : MonoBehaviour
 		
 		
 		GameObject tempLevelMusic = GameObject.Find(" LevelMusic");
-		PlayMusic levelMusic = (PlayMusic)tempLevelMusic.GetComponent(typeof(PlayMusic));
-		levelMusic.ActivateMusic(3);
+		if (tempLevelMusic)
+		{
+			PlayMusic levelMusic = (PlayMusic)tempLevelMusic.GetComponent(typeof(PlayMusic));
+			levelMusic.ActivateMusic(3);
+		}
 		
 		// Types one random death line through the same typing path as mission text.
 		if(deadWords != null && deadWords.length>0)

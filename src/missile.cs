@@ -111,8 +111,6 @@ public class missile : MonoBehaviour
 
 			if(itBurns) Instantiate(itBurns, hitPos, Quaternion.Euler(270, 0, 0));
 			
-			
-			splash();
 
 				hit.transform.gameObject.SendMessage("hitLocation", hitPos, SendMessageOptions.DontRequireReceiver);
 				hit.transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);

@@ -149,6 +149,11 @@ namespace UnityEngine
 			return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
 		}
 
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
+		}
+
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 		{
 			RaycastHit hit;

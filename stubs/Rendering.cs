@@ -32,6 +32,7 @@ namespace UnityEngine
 
 		public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
+		public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
 
 		// The point position.z in front of the camera.
 		public Vector3 ViewportToWorldPoint(Vector3 position)
@@ -42,7 +43,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			Vector3 point = ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, 1));
+			Vector3 point = ViewportToWorldPoint(ScreenToViewportPoint(new Vector3(position.x, position.y, 1)));
 			return new Ray(transform.position, point - transform.position);
 		}
 	}

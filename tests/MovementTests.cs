@@ -319,7 +319,7 @@ public class MovementTests : Scene
 		Run(20);
 		Assert.InRange(mover.transform.position.x, 4.5f, 5.5f);
 		mover.Activate();
-		Assert.Equal("", mover.tag);
+		Assert.Equal("Untagged", mover.tag);
 		mover.Activate();
 		Assert.Equal("Moving", mover.tag);
 	}
@@ -342,8 +342,8 @@ public class MovementTests : Scene
 		Engine.SetAxis("Vertical", 1);
 		Engine.SetAxis("Horizontal", 1);
 		Run();
-		Assert.Equal(0.6f, craft.transform.position.y, 3);
-		Assert.Equal(-0.6f, craft.transform.position.z, 3);
+		Assert.Equal(0.05f, craft.transform.position.y, 3);
+		Assert.Equal(-0.05f, craft.transform.position.z, 3);
 		Assert.Equal(0.855f, craft.pitch, 3);
 		Assert.Equal(0.9333f, craft.yaw, 3);
 		Engine.SetAxis("Vertical", 0);
@@ -367,6 +367,12 @@ public class MovementTests : Scene
 		rock.playsSound = true;
 		rock.gameObject.AddComponent<AudioSource>();
 		rock.mylayerMask = Mask(1 << 8);
+		FallToGround cloudy = Make<FallToGround>(1, 10, 0);
+		cloudy.numberOfSteps = 10;
+		cloudy.destroy = true;
+		cloudy.impactPower = 5;
+		cloudy.impactDistance = 3;
+		cloudy.mylayerMask = Mask(1 << 8);
 		HitpointFirestarter near = Make<HitpointFirestarter>(2, 0, 0, "Enemy"), far = Make<HitpointFirestarter>(5, 0, 0, "Enemy");
 		Run(6);
 		Assert.Equal(5, rock.transform.position.y, 3);
@@ -376,10 +382,11 @@ public class MovementTests : Scene
 		Assert.True(rock.audio.isPlaying);
 		Assert.True(Find("Ash(Clone)"));
 		Run(12);
-		Assert.Equal(15, near.hitPoints);
+		Assert.Equal(10, near.hitPoints);
 		Assert.Equal(20, far.hitPoints);
 		Run(20);
 		Assert.False(rock);
+		Assert.False(cloudy);
 	}
 
 	[Fact]
@@ -390,9 +397,12 @@ public class MovementTests : Scene
 		spinner.isActive = false;
 		PropSpinner prop = Make<PropSpinner>();
 		prop.rotateSpeed = 90;
+		GameObject craft = Make("Craft");
+		prop.transform.parent = craft.transform;
+		craft.transform.rotation = Quaternion.Euler(0, 0, 30);
 		Run(5);
 		Assert.Equal(0, spinner.transform.eulerAngles.y);
-		Assert.Equal(45, prop.transform.eulerAngles.z, 2);
+		Assert.Equal(45, prop.transform.localEulerAngles.z, 2);
 		spinner.gameObject.SendMessage("Activate", SendMessageOptions.RequireReceiver);
 		Run(5);
 		Assert.Equal(45, spinner.transform.eulerAngles.y, 2);
@@ -413,8 +423,10 @@ public class MovementTests : Scene
 	public void HeaveStretchesItsHeight()
 	{
 		Heave heave = Make<Heave>();
-		Run();
-		Assert.Equal(1.4f, heave.transform.localScale.y, 3);
+		Run(30);
+		Assert.Equal(1.2f, heave.transform.localScale.y, 3);
+		Run(60);
+		Assert.InRange(heave.transform.localScale.y, 1.19f, 1.21f);
 	}
 
 	[Fact]

@@ -330,7 +330,7 @@ public class PlotHudTests : Scene
 		door.percentageClosed2 = sliding.percentageClosed2 = 1;
 		door.doorSpeed = sliding.doorSpeed = 0.05f;
 		door.isAutomatic = false;
-		door.flickerOut = true;
+		door.flickerOut = sliding.flickerOut = true;
 		Run();
 		door.SendMessage("Activate", 1, SendMessageOptions.RequireReceiver);
 		sliding.Activate();
@@ -344,6 +344,8 @@ public class PlotHudTests : Scene
 		Run(50);
 		Assert.True(door.closed);
 		Assert.Equal(Vector3.zero, door.doorUp.transform.localPosition);
+		Assert.True(sliding.closed);
+		Assert.Equal(Vector3.zero, sliding.doorLeft.transform.localPosition);
 	}
 
 	[Fact]

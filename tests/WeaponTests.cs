@@ -36,6 +36,7 @@ public class WeaponTests : Scene
 		gun.transform.parent = vehicle.transform;
 		gun.timeBetweenShots = 5;
 		gun.prefabProjectile = Shot("Shot");
+		gun.prefabProjectile.tag = "Shot";
 		gun.firesFromHere = Make("Muzzle", 0, 0, 5);
 		gun.myGuiText = gun.gameObject.AddComponent<GUIText>();
 		gun.muzzleFlash = gun.gameObject.AddComponent<ParticleSystem>();
@@ -58,6 +59,7 @@ public class WeaponTests : Scene
 		Run(50);
 		gun.Fire();
 		Assert.False(gun.gameObject.activeSelf);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Shot").Length);
 	}
 
 	[Fact]
@@ -165,6 +167,7 @@ public class WeaponTests : Scene
 		m.delayLaunch = 2;
 		m.speed = 10;
 		m.attackForce = 30;
+		m.splashRadius = 1;
 		m.slayerMask = Mask(-1);
 		m.setPreyName("Enemy");
 		GameObject trail = Make("Trail");
@@ -175,7 +178,7 @@ public class WeaponTests : Scene
 		Assert.Equal(0, m.transform.position.z);
 		Run(10);
 		Assert.False(m);
-		Assert.Equal(70, target.hitPoints);
+		Assert.Equal(40, target.hitPoints);
 		Assert.True(trail);
 		Assert.Null(trail.transform.parent);
 	}
@@ -248,6 +251,7 @@ public class WeaponTests : Scene
 	{
 		HitPointDamage withBody = Target(0, 10), withAnimation = Target(5, 10);
 		withBody.deadBody = Engine.Prefab("Body");
+		withBody.queueTextLine = 3;
 		withAnimation.useDeathAnimation = withAnimation.gameObject.AddComponent<Animation>();
 		withBody.ApplyDamage(20);
 		withAnimation.ApplyDamage(20);
@@ -365,6 +369,7 @@ public class WeaponTests : Scene
 		GenericProjectileWeapon missiles, repeater;
 		Extractor claw = Extractor(out missiles, out repeater);
 		HitPointDamage enemy = Target(-2, 150);
+		enemy.gameObject.layer = 9;
 		Run();
 		Engine.SetKey("g", true);
 		Run();
@@ -387,7 +392,7 @@ public class WeaponTests : Scene
 		Run();
 		foreach (string tag in new[] { "Powerup", "Husk", "AirTank" })
 		{
-			BoxCollider item = Box(0, 0, -2, 1, tag);
+			BoxCollider item = Box(0, 0, -2, 1, tag, 9);
 			item.gameObject.AddComponent<Renderer>();
 			Powerup powerup = item.gameObject.AddComponent<Powerup>();
 			powerup.weapon = "Repeater";
