@@ -45,7 +45,6 @@ public class BuzzBot : MonoBehaviour
 
     public void Start()
     {
-        bool flag = true;
         // This is only a warning. Both values are still used as set.
         if (this.attackDistance > this.aheadSpace)
         {
@@ -54,7 +53,7 @@ public class BuzzBot : MonoBehaviour
         // Replaces any inspector value with this object's AudioSource, which is null if there is
         // none.
         this.hissSound = (AudioSource)base.transform.GetComponent("AudioSource");
-        if (this.freezeUntilVisible == flag)
+        if (this.freezeUntilVisible)
         {
             this.frozen = true;
             // Visibility is rechecked once per second. Nothing here cancels the repeat.
@@ -70,8 +69,7 @@ public class BuzzBot : MonoBehaviour
 
     public void unfreeze()
     {
-        bool flag = true;
-        if (this.target && this.freezeUntilVisible == flag)
+        if (this.target && this.freezeUntilVisible)
         {
             RaycastHit raycastHit = default(RaycastHit);
             // The line starts 3 units in front, so colliders within that span are not tested.
@@ -91,7 +89,6 @@ public class BuzzBot : MonoBehaviour
 
     public void Update()
     {
-        bool flag = true;
         // stun counts frames. While it is positive the bot does nothing, not even retarget.
         if (this.stun > 0)
         {
@@ -127,7 +124,7 @@ public class BuzzBot : MonoBehaviour
             }
         }
         // Frozen bots still retarget above, but they do not move.
-        if (this.frozen == flag)
+        if (this.frozen)
         {
             return;
         }
@@ -220,7 +217,7 @@ public class BuzzBot : MonoBehaviour
                     this.nextRotation = base.transform.rotation * Quaternion.Euler(0f, vector2.y * -90f, 0f);
                 }
                 base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.nextRotation, Time.deltaTime * this.rotationSpeed);
-                if (this.runAway != flag)
+                if (!this.runAway)
                 {
                     // With attackDistance zero, the bot only swerves from ground within max(10,
                     // forwardSpeed), and only when it has no passAlongTarget.

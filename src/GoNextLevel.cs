@@ -17,13 +17,11 @@ public class GoNextLevel : MonoBehaviour
 	
 	public void xMouseUp ()
 	{
-		bool yup = true;
-		
-		if (quit == yup)
+		if (quit)
 			Application.Quit();
 		else
 		{
-			if (andLockMouse == yup)
+			if (andLockMouse)
 			{
 				Screen.showCursor = false;
 				Screen.lockCursor = true;	

@@ -35,7 +35,6 @@ public  void Start ()
 	// Update is called once per frame
 	public  void Update ()
 	{
-		bool b = true;
 		if (Input.GetKeyDown(KeyCode.Return)){
 			// Cancels the pending 30-second auto-hide.
 			CancelInvoke();
@@ -46,7 +45,7 @@ public  void Start ()
 			Screen.lockCursor = false;
 			Screen.showCursor = true;
 			// A second Escape while the escape text is still showing loads level 0.
-			if (show == b && currentText == escapeText) Application.LoadLevel(0);
+			if (show && currentText == escapeText) Application.LoadLevel(0);
 			currentText = escapeText;
 			if (escapeImage)  currentImage = escapeImage;
 			Reactivate();

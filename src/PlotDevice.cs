@@ -31,9 +31,8 @@ public class PlotDevice : MonoBehaviour
 // Use this for initialization
 public  void Start () 
 {
-	bool b = true;
 	// Polls every half second from the start. Inactive devices wait for Activate.
-	if (isActive == b) InvokeRepeating("CheckSphere",0,0.5F);
+	if (isActive) InvokeRepeating("CheckSphere",0,0.5F);
 		if (!plotControl) {
 		// The lookup name includes the leading space and fails without it.
 		GameObject go = GameObject.Find(" Brain");

@@ -66,17 +66,15 @@ public class flybot : MonoBehaviour
 	public int RotateOrGoForward;
 
 	public void Start () {
-		bool yes = true;
 		fireSound = transform.GetComponent("AudioSource") as AudioSource;
-		if (freezeUntilVisible == yes){
+		if (freezeUntilVisible){
 			frozen = true;
 			InvokeRepeating("unfreeze", 0, 1);
 		}
 	}
 
 	public void unfreeze(){
-		bool yes = true;
-		if(target && freezeUntilVisible == yes){
+		if(target && freezeUntilVisible){
 			RaycastHit hit;
 			Debug.DrawLine(transform.position + new Vector3(0,1,3), target.transform.position, Color.white);
 			// If the line hits nothing, frozen keeps its value. This check repeats every second
@@ -89,8 +87,6 @@ public class flybot : MonoBehaviour
 	}
 
 	public void Update () {
-		bool tryAgain = true;
-		
 		if(!target) {
 			targetClosestEnemy();
 			
@@ -113,7 +109,7 @@ public class flybot : MonoBehaviour
 			
 		}
 		// Targets are still acquired while frozen; only firing, bobbing and movement wait.
-		if(frozen == tryAgain) return;
+		if(frozen) return;
 		
 		if(target && autoFireDistance > Vector3.Distance(transform.position, target.transform.position)){
 				float angle = Vector3.Angle(target.transform.position - transform.position, transform.forward);
