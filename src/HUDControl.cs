@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class HUDControl : MonoBehaviour {
-  public new void setShieldLevel(float percentage) {
+  public void setShieldLevel(float percentage) {
     if(shieldLevel) {
       var size = shieldLevelMaxSize * percentage;
 

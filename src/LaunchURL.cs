@@ -8,7 +8,7 @@ public class LaunchURL : MonoBehaviour
 	/// <summary>
 	/// Called on tap by OnTouchDown through SendMessage, not by Unity's own mouse events.
 	/// </summary>
-	public new void xMouseDown(){
+	public void xMouseDown(){
 		Application.OpenURL(myURL);
 	}
 }	

@@ -17,7 +17,7 @@ public class PlayMusic : MonoBehaviour
 	/// level selects the track: 1 intro, 2 gameplay, 3 death, 4 achievement, 5 success. Any other
 	/// value only stops the current track.
 	/// </summary>
-	public new void ActivateMusic(int level) {
+	public void ActivateMusic(int level) {
 		// Stopping first keeps two tracks from overlapping.
 		if (currentAudioPiece) currentAudioPiece.Stop();
 		if (level == 1) {

@@ -41,11 +41,11 @@ public  void Start ()
 		}
 		
 	}
-	public new void Activate () {
+	public void Activate () {
 		isActive = true;
-		InvokeRepeating("CheckSphere", 0, 0.5f); ;
+		InvokeRepeating("CheckSphere", 0, 0.5f);
 	}
-	public new void CheckSphere ()
+	public void CheckSphere ()
 	{
 		// In this mode the device fires once no Enemy-tagged object remains, whoever is inside the
 		// zone.

@@ -28,7 +28,7 @@ public class PlotPoint : MonoBehaviour
 
 
 	}
-	public new void Update () 
+	public void Update () 
 	{
 		GameObject [] gos = GameObject.FindGameObjectsWithTag("Enemy");
 			// Runs every frame and overrides status 1 with 2 whenever no enemies remain.
