@@ -34,7 +34,7 @@
 		
 		// A zero last position counts as unset, so the first frame starts smoothing from the
 		// current aim point.
-		if(myLastPosition == new Vector3(0,0,0)){
+		if(myLastPosition == Vector3.zero){
 			myLastPosition = screenPoint;
 		}
 		

@@ -35,9 +35,9 @@ public class Extractor : MonoBehaviour {
 	        int layerMask = 1 << 9;
 	        Vector3 direction = transform.TransformDirection(Vector3.forward);
 	        
-	        Debug.DrawRay(transform.position, (float)(-3) * direction, Color.white);
+	        Debug.DrawRay(transform.position, -3 * direction, Color.white);
 	        // The ray is cast backwards, 3 units long, matching the debug ray above.
-	        if (Physics.Raycast(transform.position, ((float)(-1) * direction), out hit, 3, layerMask))
+	        if (Physics.Raycast(transform.position, -direction, out hit, 3, layerMask))
 	        {
         		// Tags are read from the root object, so hitting any child collider counts for the
         		// whole object.
@@ -47,7 +47,7 @@ public class Extractor : MonoBehaviour {
         			Powerup myP = (Powerup)hit.transform.root.gameObject.GetComponent(typeof(Powerup));
         			for(int i = 0; i < weapons.Length; i++){
         				if(weapons[i].weaponType == myP.weapon) {
-	        				weapons[i].reloadWeapon((int)myP.amount); 
+	        				weapons[i].reloadWeapon(myP.amount); 
 	        				// Untagging stops later frames from restocking again during the 0.2 s
 	        				// before it is destroyed.
 	        				hit.transform.root.gameObject.tag = "Untagged";

@@ -49,10 +49,10 @@ public class FaceCameraAndSpin : MonoBehaviour {
 				Vector2 uvTiling = new Vector2(1.0f / uvAnimationTileX, 1.0f / uvAnimationTileY);
 				
 				// calculate index
-				int x = (int)(index % uvAnimationTileX);
+				int x = index % uvAnimationTileX;
 				// Rows count from the top, so the v offset is inverted below. With one row the
 				// offset is 0.
-				int y = (int)(index / uvAnimationTileX);
+				int y = index / uvAnimationTileX;
 				
 				// split into horizontal and vertical index
 				

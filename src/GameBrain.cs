@@ -824,7 +824,7 @@ public partial class GameBrain : MonoBehaviour
 		if(makeLookAtMeWhenITalk)
 		{
 			makeLookAtMeWhenITalk.setFloatingCamera(true);
-			makeLookAtMeWhenITalk.setTarget((Camera.main).gameObject);
+			makeLookAtMeWhenITalk.setTarget(Camera.main.gameObject);
 		}
 		currentLetter = 0;
 	    // An empty string still resets currentLetter but leaves the previous text in place.

@@ -11,7 +11,7 @@ public class GarageDoorController : MonoBehaviour
 	public GameObject doorDown;
 	public GameObject doorRight;
 	
-	public Vector3 startPosition = new Vector3(0,0,0);
+	public Vector3 startPosition = Vector3.zero;
 	public bool closed;
 	public float percentageClosed2;
 	public float garageDoorRange = 500;

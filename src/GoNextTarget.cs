@@ -115,7 +115,7 @@ public class GoNextTarget : MonoBehaviour
 	public void lookAt(GameObject targetObject, float rangeOfMistake) 
 	{
 
-			Quaternion rotation = Quaternion.LookRotation((targetObject.transform.position + new Vector3(0, 0, 0)) - transform.position);
+			Quaternion rotation = Quaternion.LookRotation(targetObject.transform.position - transform.position);
 			// Turns only part of the way each frame, so a higher rotationSpeed turns faster.
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotationSpeed);
 	}

@@ -253,8 +253,8 @@ public class flybot : MonoBehaviour
 
 	public void destroyLaser(){
 		if(currentStream){
-			currentStream.SetPosition(0, new Vector3(0,0,0));
-			currentStream.SetPosition(1, new Vector3(0,0,0));
+			currentStream.SetPosition(0, Vector3.zero);
+			currentStream.SetPosition(1, Vector3.zero);
 		}
 		if(streamo)DestroyObject(streamo);
 		

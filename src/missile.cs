@@ -93,7 +93,7 @@ public class missile : MonoBehaviour
 	}
 
 	public float angleToTarget(Transform theObject){
-		Quaternion nextMove = Quaternion.LookRotation(theObject.position + new Vector3(0,0,0) - transform.position);
+		Quaternion nextMove = Quaternion.LookRotation(theObject.position - transform.position);
 		return Quaternion.Angle(transform.rotation, nextMove);
 	}
 
@@ -131,17 +131,17 @@ public class missile : MonoBehaviour
 			int j = hitColliders.Length;
 			for(i=0; i<j;i++) {
 				// Tags are read from each collider's own transform, not its root.
-				string thetype = (hitColliders[i]).transform.tag;
+				string thetype = hitColliders[i].transform.tag;
 				if(thetype == enemyTag){
-					(hitColliders[i]).transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
-					(hitColliders[i]).transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
+					hitColliders[i].transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
+					hitColliders[i].transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
 				}
 				
 				// Objects tagged food are damaged only by missiles aimed at the player.
 				if(enemyTag == "Player"){
 				if(thetype == "food"){
-					(hitColliders[i]).transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
-					(hitColliders[i]).transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
+					hitColliders[i].transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
+					hitColliders[i].transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
 				}}
 			}
 		}
