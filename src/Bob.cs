@@ -15,7 +15,7 @@ public class Bob : MonoBehaviour
 
     public void Update()
     {
-        RaycastHit raycastHit = default(RaycastHit);
+        RaycastHit raycastHit;
         // With no ground on layerMask below, the object holds still. Heights are measured from the
         // hit point.
         if (Physics.Raycast(base.transform.position, -Vector3.up, out raycastHit, float.PositiveInfinity, this.layerMask.value))

@@ -71,7 +71,7 @@ public class BuzzBot : MonoBehaviour
     {
         if (this.target && this.freezeUntilVisible)
         {
-            RaycastHit raycastHit = default(RaycastHit);
+            RaycastHit raycastHit;
             // The line starts 3 units in front, so colliders within that span are not tested.
             if (Physics.Linecast(base.transform.position + base.transform.forward * 3f, this.target.transform.position, out raycastHit))
             {
@@ -128,7 +128,7 @@ public class BuzzBot : MonoBehaviour
         {
             return;
         }
-        RaycastHit raycastHit = default(RaycastHit);
+        RaycastHit raycastHit;
         if (this.bobs)
         {
             if (Physics.Raycast(base.transform.position, -Vector3.up, out raycastHit, float.PositiveInfinity, this.groundLayer.value))
@@ -201,7 +201,7 @@ public class BuzzBot : MonoBehaviour
                         return;
                     }
                 }
-                RaycastHit raycastHit3 = default(RaycastHit);
+                RaycastHit raycastHit3;
                 Vector3 forward = base.transform.forward;
                 // Moves forward only when no ground lies within aheadSpace ahead. Otherwise it
                 // turns away from the surface hit.
@@ -282,11 +282,10 @@ public class BuzzBot : MonoBehaviour
                                 }
                                 float num7 = Vector3.Distance(this.target.transform.position, base.transform.position);
                                 Vector3 forward2 = this.target.transform.position - base.transform.position;
-                                LayerMask layerMask = this.groundLayer;
                                 // The bot lunges only when no ground blocks the line to the
                                 // target. The lunge turns at rate 10 and stops bobbing until the
                                 // next retreat.
-                                if (!Physics.Raycast(base.transform.position, forward2, num7, layerMask.value))
+                                if (!Physics.Raycast(base.transform.position, forward2, num7, this.groundLayer.value))
                                 {
                                     Vector3 vector3 = this.target.transform.position - base.transform.position;
                                     Quaternion b = Quaternion.LookRotation(vector3);
@@ -349,8 +348,7 @@ public class BuzzBot : MonoBehaviour
             float num = this.radarDistance;
             for (int i = 0; i < array.Length; i++)
             {
-                Vector3 vector = default(Vector3);
-                vector = array[i].transform.position;
+                Vector3 vector = array[i].transform.position;
                 float num2 = Vector3.Distance(vector, base.transform.position);
                 if (num2 < num)
                 {

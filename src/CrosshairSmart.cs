@@ -12,11 +12,10 @@
      
      void  OnGUI (){
      	
-     	Rect position = new Rect();
      	Vector3 direction = vehicle.TransformDirection(Vector3.forward);
      	
-     	RaycastHit hit = new RaycastHit();
-		Vector3 raycastPoint = new Vector3();
+     	RaycastHit hit;
+		Vector3 raycastPoint;
 		
 		// check to see if we hit something in front, if we do, our aim point is there.
 		if (Physics.Raycast (vehicle.position, direction * 60, out hit, 60))
@@ -28,8 +27,7 @@
 		Debug.DrawLine(vehicle.position, raycastPoint, Color.blue);
 		
 		// given a point in world space, determine where on the screen it is, as a percentage.
-		Vector3 cameraPoint = new Vector3();
-		cameraPoint = myCamera.WorldToViewportPoint(raycastPoint);
+		Vector3 cameraPoint = myCamera.WorldToViewportPoint(raycastPoint);
  		Vector3 screenPoint = myCamera.ViewportToScreenPoint(cameraPoint);
 		
 		// A zero last position counts as unset, so the first frame starts smoothing from the
@@ -45,7 +43,7 @@
 
 		// The texture is drawn at half size and centred on the point. GUI rows count down from the
 		// top, so y is flipped against Screen.height. A 64px texture draws at 32px, offset by 16.
-		position = new Rect (newPosition.x - crosshairTexture.width/4,  Screen.height -(newPosition.y+ crosshairTexture.height/4), crosshairTexture.width/2, crosshairTexture.height/2);
+		Rect position = new Rect (newPosition.x - crosshairTexture.width/4,  Screen.height -(newPosition.y+ crosshairTexture.height/4), crosshairTexture.width/2, crosshairTexture.height/2);
 		
 		GUI.DrawTexture(position,crosshairTexture);
     }

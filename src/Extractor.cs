@@ -31,7 +31,7 @@ public class Extractor : MonoBehaviour {
 			// z, the hood 0.5.
 			claw.transform.localPosition = Vector3.Lerp(claw.transform.localPosition, startLocation + new Vector3(0, 0, -2), 0.7f);
 			hood.transform.localPosition = Vector3.Lerp(hood.transform.localPosition, startLocation + new Vector3(0, 0, -.5f), 0.7f);
-	        RaycastHit hit = new RaycastHit();
+	        RaycastHit hit;
 	        int layerMask = 1 << 9;
 	        Vector3 direction = transform.TransformDirection(Vector3.forward);
 	        

@@ -89,7 +89,7 @@ public class FallToGround : MonoBehaviour {
 	
 	public float heightOfGround() {
 	
-		RaycastHit hit = new RaycastHit();
+		RaycastHit hit;
 		float initialHeight = 0.0f;
 		
 		if(Physics.Raycast(this.transform.position, -Vector3.up, out hit, float.PositiveInfinity, mylayerMask))

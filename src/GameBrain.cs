@@ -415,11 +415,9 @@ public partial class GameBrain : MonoBehaviour
 			// The bar height is a fraction of fuelLevelMaxSize. Fuel 500 of 1000 gives 128 pixels
 			// when the max size is 256. A zero experienceLevel would divide by zero.
 			float amount = fuelLevelMaxSize*(amountOfFuel/experienceLevel);
-			Rect temp = FuelLevel.pixelInset;
-			float tempValue;
-			temp.height = tempValue = amount;
-			Rect dd;
-			FuelLevel.pixelInset = dd = temp;
+			Rect inset = FuelLevel.pixelInset;
+			inset.height = amount;
+			FuelLevel.pixelInset = inset;
 			
 			
 		}

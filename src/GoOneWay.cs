@@ -77,8 +77,7 @@ public class GoOneWay : MonoBehaviour
 	
 	public GameObject FindClosestEnemy () 
 	{
-		GameObject[] gos ;
-		gos = GameObject.FindGameObjectsWithTag(stopNearTag);
+		GameObject[] gos = GameObject.FindGameObjectsWithTag(stopNearTag);
 		GameObject closest = null;
 		// Compares squared distances only; the nearest is the same and no square root is needed.
 		// Returns null when nothing has the tag.

@@ -68,7 +68,7 @@ public class HitPointDamage : MonoBehaviour
 		
 			if (chunk != null) 
 				{
-				GameObject myChunk = Instantiate(chunk,lastHitLocation,transform.rotation) as GameObject;
+				Instantiate(chunk,lastHitLocation,transform.rotation);
 				}
 			
 			if (smokeTrail) {
@@ -109,7 +109,7 @@ public class HitPointDamage : MonoBehaviour
 					// point before removal.
 					if (smokeTrail) {
 						for (int i = 0; i < 10; i ++) {
-				GameObject myPoof = Instantiate(smokeTrail,lastHitLocation,transform.rotation) as GameObject;		
+				Instantiate(smokeTrail,lastHitLocation,transform.rotation);		
 				}		
 		}
 					

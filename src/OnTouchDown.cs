@@ -18,7 +18,6 @@ public class OnTouchDown : MonoBehaviour
 	public  void Update ()
 	{
 		RaycastHit hit; 
-		hit = new RaycastHit();
 		if ( Input.GetButtonDown("Fire1")){
 			Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out hit)){

@@ -91,8 +91,7 @@ public  void Start ()
 						isActive = false;
 						CancelInvoke();
 						}
-						AudioSource theSound;
-						theSound = gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
+						AudioSource theSound = gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
 						if (theSound) theSound.Play();
 						// delayBeforeActivation is in whole seconds.
 						Invoke("DoThisNow",delayBeforeActivation);

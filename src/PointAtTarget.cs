@@ -52,7 +52,7 @@ public class PointAtTarget : MonoBehaviour
 			// On screen, the 32 px icon is centred on the target, with the floored distance in
 			// metres beside it.
 			GUI.Label( new Rect(screenPosition.x-32/2,screenPosition.y-32/2,32,32), theTargetTexture);
-			GUI.Label(new Rect(screenPosition.x-32/2 + 28,screenPosition.y-32/2 +9,100,30),"" + Mathf.Floor(Vector3.Distance(thetarget.transform.position, avatar.position)) + "m", gstyle);
+			GUI.Label(new Rect(screenPosition.x-32/2 + 28,screenPosition.y-32/2 +9,100,30),"" + Mathf.Floor(distance) + "m", gstyle);
 			}
 		
 		

@@ -12,12 +12,9 @@ public class PropSpinner : MonoBehaviour
 		// Reads and writes local angles, with X and Y forced to zero. rotateSpeed is in degrees
 		// per second.
 		float z = transform.localEulerAngles.z;
-		float localRotate = autoRotate;
 		z += rotateSpeed * Time.deltaTime;
 		
 		transform.localEulerAngles = new Vector3(0, 0, z);
-		float h = Input.GetAxis ("Horizontal");
-		z +=  h * Time.deltaTime;
 
 	}
 }

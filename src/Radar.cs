@@ -35,10 +35,6 @@ public class Radar : MonoBehaviour {
        //OnGUI
        public virtual void OnGUI () {
        
-       //Fix position
-              float cObjectX = centerObject.transform.position.x * mapScale;
-         float cObjectY = centerObject.transform.position.z * mapScale;
-
          gos = GameObject.FindGameObjectsWithTag(enemyTag);
 
             // The blips are drawn after the background, so enemyFound still holds the result of

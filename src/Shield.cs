@@ -76,9 +76,8 @@ public virtual void UpdateGUI() {
 		shieldLevel.pixelInset = inset;	
 	}
 	else{ // Turn gui off by passing around it.
-		int alpha = 0;		
 		Color newColor = shieldLevel.color;
-		newColor.a = alpha;		
+		newColor.a = 0;		
 		shieldLevel.color = newColor;
 
 	}
@@ -135,7 +134,7 @@ public virtual void  ApplyDamage ( float damage  ){
 
   // Show chunk instantiate
   if (chunk != null) {
-	GameObject chunkHit = (GameObject)Instantiate(chunk, lastHitLocation, transform.rotation);
+	Instantiate(chunk, lastHitLocation, transform.rotation);
   }
 
   // Show smoke 

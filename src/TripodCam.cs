@@ -120,8 +120,6 @@ public class TripodCam: MonoBehaviour{
 
 						if (realdistance < this.distanceToTarget) {
 							RaycastHit hit;
-						    Vector3 forward = transform.TransformDirection(Vector3.forward);
-						    
 						    // The first collider on the line must itself carry enemyTag, otherwise
 						    // the view is treated as blocked.
 						    if (Physics.Linecast(transform.position, dranks[i].transform.position, out hit) && hit.collider.tag == enemyTag) {

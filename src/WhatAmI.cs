@@ -55,8 +55,6 @@ public class WhatAmI: MonoBehaviour {
               } else {
 
 
-                Vector3 direction = myCamera.transform.position - transform.position;
-
                 GUI.Label(new Rect (screenPosition.x, screenPosition.y, 32, 32), theTargetTexture);
                 // The label sits 28 px right of the icon; the distance is floored, so 12.7 shows
                 // "12m".

@@ -40,9 +40,8 @@ public class followAircraft : MonoBehaviour
             base.transform.position = Vector3.Lerp(base.transform.position, position, Time.deltaTime * this.damping);
             if (this.smoothRotation)
             {
-                Vector3 position2 = this.mytarget.position;
                 // Using the target's up keeps the camera rolled with the craft.
-                Quaternion b = Quaternion.LookRotation(position2 - base.transform.position, this.mytarget.up);
+                Quaternion b = Quaternion.LookRotation(this.mytarget.position - base.transform.position, this.mytarget.up);
                 base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, Time.deltaTime * this.rotationDamping);
             }
             else
