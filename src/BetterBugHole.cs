@@ -46,11 +46,11 @@ public class BetterBugHole : MonoBehaviour
                 {
                     UnityEngine.Object.Instantiate(this.bugHolePoof, position, base.transform.rotation);
                 }
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.bugs[this.currentWave], position, base.transform.rotation);
+                GameObject bug = (GameObject)UnityEngine.Object.Instantiate(this.bugs[this.currentWave], position, base.transform.rotation);
                 // An empty string keeps the prefab's own tag.
                 if (this.setFlagOfBugsTo.Length > 0)
                 {
-                    gameObject.tag = this.setFlagOfBugsTo;
+                    bug.tag = this.setFlagOfBugsTo;
                 }
                 this.currentBug++;
                 return;

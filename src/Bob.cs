@@ -46,10 +46,10 @@ public class Bob : MonoBehaviour
                     return;
                 }
                 // Same snap and reversal at maxHeight.
-                float y2 = raycastHit.point.y + this.maxHeight;
-                Vector3 position2 = base.transform.position;
-                position2.y = y2;
-                base.transform.position = position2;
+                float y = raycastHit.point.y + this.maxHeight;
+                Vector3 position = base.transform.position;
+                position.y = y;
+                base.transform.position = position;
                 this.goingDown = true;
             }
         }

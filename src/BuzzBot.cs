@@ -154,10 +154,10 @@ public class BuzzBot : MonoBehaviour
                 }
                 else
                 {
-                    float y2 = raycastHit.point.y + this.maxHeight;
-                    Vector3 position2 = base.transform.position;
-                    position2.y = y2;
-                    base.transform.position = position2;
+                    float y = raycastHit.point.y + this.maxHeight;
+                    Vector3 position = base.transform.position;
+                    position.y = y;
+                    base.transform.position = position;
                     this.goingDown = true;
                 }
             }
@@ -166,10 +166,10 @@ public class BuzzBot : MonoBehaviour
         {
             // Without bobbing, height follows the target at verticalSpeed. It stops within 0.1
             // units so it does not jitter.
-            float num = this.target.transform.position.y - base.transform.position.y;
-            if (Mathf.Abs(num) > 0.1f)
+            float heightDifference = this.target.transform.position.y - base.transform.position.y;
+            if (Mathf.Abs(heightDifference) > 0.1f)
             {
-                base.transform.Translate(Vector3.up * this.verticalSpeed * Mathf.Sign(num) * Time.deltaTime);
+                base.transform.Translate(Vector3.up * this.verticalSpeed * Mathf.Sign(heightDifference) * Time.deltaTime);
             }
         }
         if (this.target)
@@ -177,18 +177,18 @@ public class BuzzBot : MonoBehaviour
             // Outside radarDistance the bot holds its pose.
             if (this.radarDistance > Vector3.Distance(this.target.transform.position, base.transform.position))
             {
-                Vector3 vector = this.target.transform.position - base.transform.position;
-                Quaternion quaternion = default(Quaternion);
-                if (vector != Vector3.zero)
+                Vector3 toTarget = this.target.transform.position - base.transform.position;
+                Quaternion targetRotation = default(Quaternion);
+                if (toTarget != Vector3.zero)
                 {
-                    quaternion = Quaternion.LookRotation(vector);
+                    targetRotation = Quaternion.LookRotation(toTarget);
                     // Every courseCorrectSecs the heading is re-aimed with up to
                     // courseCorrectionError degrees of random error per axis. That frame ends
                     // after turning, with no forward move.
                     if (!this.runAway && this.nextCourseCorrectionAt < Time.time)
                     {
                         this.nextCourseCorrectionAt = Time.time + this.courseCorrectSecs;
-                        this.nextRotation = quaternion * Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError), UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError), UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError)));
+                        this.nextRotation = targetRotation * Quaternion.Euler(new Vector3(UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError), UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError), UnityEngine.Random.Range(-this.courseCorrectionError, this.courseCorrectionError)));
                         // Pitch and roll are zeroed so the bot turns only about y. Height is
                         // handled separately.
                         Vector3 eulerAngles = this.nextRotation.eulerAngles;
@@ -201,11 +201,11 @@ public class BuzzBot : MonoBehaviour
                         return;
                     }
                 }
-                RaycastHit raycastHit3;
+                RaycastHit wallHit;
                 Vector3 forward = base.transform.forward;
                 // Moves forward only when no ground lies within aheadSpace ahead. Otherwise it
                 // turns away from the surface hit.
-                if (!Physics.Raycast(base.transform.position, forward, out raycastHit3, this.aheadSpace, this.groundLayer.value))
+                if (!Physics.Raycast(base.transform.position, forward, out wallHit, this.aheadSpace, this.groundLayer.value))
                 {
                     base.transform.Translate(Vector3.forward * this.forwardSpeed * Time.deltaTime);
                 }
@@ -213,8 +213,8 @@ public class BuzzBot : MonoBehaviour
                 {
                     // A wall met head-on gives a zero cross product and no turn. A glancing one
                     // gives up to 90 degrees of yaw.
-                    Vector3 vector2 = -Vector3.Cross(forward, raycastHit3.normal);
-                    this.nextRotation = base.transform.rotation * Quaternion.Euler(0f, vector2.y * -90f, 0f);
+                    Vector3 turnAxis = -Vector3.Cross(forward, wallHit.normal);
+                    this.nextRotation = base.transform.rotation * Quaternion.Euler(0f, turnAxis.y * -90f, 0f);
                 }
                 base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.nextRotation, Time.deltaTime * this.rotationSpeed);
                 if (!this.runAway)
@@ -230,10 +230,10 @@ public class BuzzBot : MonoBehaviour
                     }
                     else
                     {
-                        Vector3 position3 = this.target.transform.position;
+                        Vector3 targetPosition = this.target.transform.position;
                         // Distance is measured in the horizontal plane, ignoring height.
-                        position3.y = base.transform.position.y;
-                        this.actualDistance = Vector3.Distance(position3, base.transform.position);
+                        targetPosition.y = base.transform.position.y;
+                        this.actualDistance = Vector3.Distance(targetPosition, base.transform.position);
                         if (this.attackDistance > this.actualDistance)
                         {
                             // Only bots tagged Enemy strike and retreat.
@@ -248,17 +248,17 @@ public class BuzzBot : MonoBehaviour
                                 }
                                 // comeback ends the retreat after 1 to waitTime seconds.
                                 this.Invoke("comeback", UnityEngine.Random.Range(1f, this.waitTime));
-                                quaternion.x = 0f;
-                                quaternion.z = 0f;
+                                targetRotation.x = 0f;
+                                targetRotation.z = 0f;
                                 // The retreat heading is set instantly, turned -45 to 44 degrees
                                 // from the target direction.
-                                this.nextRotation = quaternion * Quaternion.Euler(new Vector3(0f, UnityEngine.Random.Range(-45, 45), 0f));
+                                this.nextRotation = targetRotation * Quaternion.Euler(new Vector3(0f, UnityEngine.Random.Range(-45, 45), 0f));
                                 base.transform.rotation = this.nextRotation;
                                 if (this.projectile)
                                 {
                                     // The projectile spawns halfway between bot and target.
-                                    Vector3 position4 = (this.target.transform.position - base.transform.position) * 0.5f + base.transform.position;
-                                    UnityEngine.Object.Instantiate(this.projectile, position4, Quaternion.identity);
+                                    Vector3 spawnPosition = (this.target.transform.position - base.transform.position) * 0.5f + base.transform.position;
+                                    UnityEngine.Object.Instantiate(this.projectile, spawnPosition, Quaternion.identity);
                                 }
                                 if (this.gun)
                                 {
@@ -280,21 +280,20 @@ public class BuzzBot : MonoBehaviour
                                     }
                                     this.soundEffectSpent = true;
                                 }
-                                float num7 = Vector3.Distance(this.target.transform.position, base.transform.position);
-                                Vector3 forward2 = this.target.transform.position - base.transform.position;
+                                float targetDistance = Vector3.Distance(this.target.transform.position, base.transform.position);
+                                Vector3 targetDirection = this.target.transform.position - base.transform.position;
                                 // The bot lunges only when no ground blocks the line to the
                                 // target. The lunge turns at rate 10 and stops bobbing until the
                                 // next retreat.
-                                if (!Physics.Raycast(base.transform.position, forward2, num7, this.groundLayer.value))
+                                if (!Physics.Raycast(base.transform.position, targetDirection, targetDistance, this.groundLayer.value))
                                 {
-                                    Vector3 vector3 = this.target.transform.position - base.transform.position;
-                                    Quaternion b = Quaternion.LookRotation(vector3);
-                                    base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, Time.deltaTime * 10f);
+                                    Quaternion lungeRotation = Quaternion.LookRotation(targetDirection);
+                                    base.transform.rotation = Quaternion.Slerp(base.transform.rotation, lungeRotation, Time.deltaTime * 10f);
                                     this.bobs = false;
                                     this.animation.Play("Attack");
-                                    foreach (AnimationState animationState2 in this.animation)
+                                    foreach (AnimationState animationState in this.animation)
                                     {
-                                        animationState2.speed = this.animationSpeed;
+                                        animationState.speed = this.animationSpeed;
                                     }
                                 }
                             }
@@ -310,8 +309,8 @@ public class BuzzBot : MonoBehaviour
         else if (this.resetWhenEmpty && this.bobs)
         {
             // With no target, resetWhenEmpty slowly turns the bot back to the identity rotation.
-            Quaternion b2 = Quaternion.AngleAxis(0f, Vector3.up);
-            base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b2, Time.deltaTime * this.rotationSpeed);
+            Quaternion homeRotation = Quaternion.AngleAxis(0f, Vector3.up);
+            base.transform.rotation = Quaternion.Slerp(base.transform.rotation, homeRotation, Time.deltaTime * this.rotationSpeed);
         }
     }
 
@@ -341,24 +340,24 @@ public class BuzzBot : MonoBehaviour
     {
         // Only objects strictly closer than radarDistance qualify. On a tie the earlier one in the
         // array wins, and with none the target is left as is.
-        GameObject[] array = GameObject.FindGameObjectsWithTag(this.enemyTag);
-        if (array.Length != 0)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag(this.enemyTag);
+        if (enemies.Length != 0)
         {
-            GameObject gameObject = null;
-            float num = this.radarDistance;
-            for (int i = 0; i < array.Length; i++)
+            GameObject closest = null;
+            float closestDistance = this.radarDistance;
+            for (int i = 0; i < enemies.Length; i++)
             {
-                Vector3 vector = array[i].transform.position;
-                float num2 = Vector3.Distance(vector, base.transform.position);
-                if (num2 < num)
+                Vector3 enemyPosition = enemies[i].transform.position;
+                float distance = Vector3.Distance(enemyPosition, base.transform.position);
+                if (distance < closestDistance)
                 {
-                    num = num2;
-                    gameObject = array[i];
+                    closestDistance = distance;
+                    closest = enemies[i];
                 }
             }
-            if (gameObject)
+            if (closest)
             {
-                this.target = gameObject;
+                this.target = closest;
             }
         }
         // Once goHomeToHere is the target it is kept until destroyed, since retargeting runs only

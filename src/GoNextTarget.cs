@@ -97,12 +97,12 @@ public class GoNextTarget : MonoBehaviour
 		
 			if(myTarget!=null && speed > 0)
 			{
-				Vector3 morph = transform.position;
+				Vector3 flatPosition = transform.position;
 				
-				morph.y =2; 					//for debugging
-				Vector3 morph2 = myTarget.transform.position;
-				morph2.y = 2;
-				Debug.DrawLine (morph, morph2, Color.red);
+				flatPosition.y =2; 					//for debugging
+				Vector3 flatTarget = myTarget.transform.position;
+				flatTarget.y = 2;
+				Debug.DrawLine (flatPosition, flatTarget, Color.red);
 				
 				lookAt(myTarget, 0.0f);
 				

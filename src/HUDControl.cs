@@ -12,9 +12,9 @@ public class HUDControl : MonoBehaviour {
 
       // The bar's x is shifted left by its full width plus 45; at percentage 1 that gives -176 +
       // -45 = -221.
-      var y = -shieldLevelMaxSize * percentage + -45;
+      var x = -shieldLevelMaxSize * percentage + -45;
       pixelInset = shieldLevel.pixelInset;
-      pixelInset.x = y;
+      pixelInset.x = x;
       shieldLevel.pixelInset = pixelInset;
     }
   }

@@ -68,13 +68,13 @@ public  void hideme ()
 public  void OnGUI () 
 {
 	if (!show) return;
-	float hH = 20;
+	float hintY = 20;
 	// Places the hint just below the image, which is drawn at 80% scale. A 100 px tall image puts
 	// it at y 90.
-	if (currentImage) hH = (currentImage.height * .8f) + 10;
+	if (currentImage) hintY = (currentImage.height * .8f) + 10;
 	
 	GUI.Label( new Rect(150,20,600,100), currentText, guiStyle);
-	GUI.Label (new Rect (10,hH,100,20), "<Return> to hide");
+	GUI.Label (new Rect (10,hintY,100,20), "<Return> to hide");
 	if(currentImage) GUI.Label(new Rect(10,10,currentImage.width*0.8f,currentImage.height*0.8f),currentImage);
 
 }

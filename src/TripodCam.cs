@@ -109,22 +109,22 @@ public class TripodCam: MonoBehaviour{
 	            target = this.hunted;
 	        } else {
 	        	// find all with enemytag, if none, just resetWhenEmpty.
-	        	GameObject[] dranks = GameObject.FindGameObjectsWithTag(enemyTag);
-	        	if(dranks.Length != 0){
+	        	GameObject[] candidates = GameObject.FindGameObjectsWithTag(enemyTag);
+	        	if(candidates.Length != 0){
 	        		GameObject closestPrey = null;
 					// The search starts at radarDistance, so only objects closer than that count,
 					// and each accepted hit shrinks the limit, leaving the nearest visible one.
 					distanceToTarget = this.radarDistance;
-	        		for(int i = 0; i < dranks.Length; i++){
-						float realdistance = Vector3.Distance(dranks[i].transform.position, this.transform.position);
+	        		for(int i = 0; i < candidates.Length; i++){
+						float realdistance = Vector3.Distance(candidates[i].transform.position, this.transform.position);
 
 						if (realdistance < this.distanceToTarget) {
 							RaycastHit hit;
 						    // The first collider on the line must itself carry enemyTag, otherwise
 						    // the view is treated as blocked.
-						    if (Physics.Linecast(transform.position, dranks[i].transform.position, out hit) && hit.collider.tag == enemyTag) {
+						    if (Physics.Linecast(transform.position, candidates[i].transform.position, out hit) && hit.collider.tag == enemyTag) {
 						    	distanceToTarget = realdistance;
-						    	closestPrey = dranks[i];
+						    	closestPrey = candidates[i];
 						    }
 	        			}
 	        		}

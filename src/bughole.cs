@@ -48,9 +48,9 @@ public class bughole : MonoBehaviour {
 		// There can be only one!
 		// But wait, we can't start until they're dead? 
 		// We're doing it now.
-        GameObject[] enemyCount = GameObject.FindGameObjectsWithTag("Enemy");
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		// Any Enemy-tagged object in the scene, from any vent, blocks opening.
-		if (enemyCount.Length != 0){
+		if (enemies.Length != 0){
 			return;
 		}
 
@@ -60,8 +60,8 @@ public class bughole : MonoBehaviour {
 			holeIsOpen = true;
 
 			if (droller){
-				GameObject dade = (GameObject)Instantiate(droller, transform.position, transform.rotation);
-				Destroy(dade, 7);
+				GameObject drollerEffect = (GameObject)Instantiate(droller, transform.position, transform.rotation);
+				Destroy(drollerEffect, 7);
 			}
 
 		}
@@ -115,8 +115,8 @@ public class bughole : MonoBehaviour {
 
             // Checked only on spawn ticks, after spawning, so a just-spawned Enemy keeps the count
             // above zero.
-            GameObject[] bugCount = GameObject.FindGameObjectsWithTag("Enemy");
-			if (bugCount.Length == 0){
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+			if (enemies.Length == 0){
 
 				//out of the bad pool
 				if (currentBug >= totalBugs){

@@ -39,12 +39,12 @@ public class c : MonoBehaviour
         }
         if (Input.GetAxis("Horizontal") != 0f)
         {
-            float axis2 = Input.GetAxis("Horizontal");
+            float axis = Input.GetAxis("Horizontal");
             // Positive horizontal input moves toward negative z.
-            float z = base.transform.position.z - (Time.deltaTime * this.mod * axis2);
-            Vector3 position2 = base.transform.position;
-            position2.z = z;
-            base.transform.position = position2;
+            float z = base.transform.position.z - (Time.deltaTime * this.mod * axis);
+            Vector3 position = base.transform.position;
+            position.z = z;
+            base.transform.position = position;
             // While steering sideways, pitch loses an extra tenth per frame.
             this.pitch += (0f - this.pitch) / 10f;
         }

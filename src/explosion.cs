@@ -34,18 +34,18 @@ public class explosion : MonoBehaviour {
 		// This returns false when nothing overlaps, which skips the array query.
 		if (Physics.CheckSphere(transform.position, splashRadius)) {
 		    Collider[] colliders = Physics.OverlapSphere(transform.position, splashRadius);
-		    int did = 0;
+		    int i = 0;
 		    int count = colliders.Length;
 		    
-		    for (did = 0; did < count; did++) {
+		    for (i = 0; i < count; i++) {
 		        // The tag read is the collider's own object, not its root; an object with several
 		        // matching colliders is damaged once per collider.
-		        string thisTag = colliders[did].transform.tag;
+		        string thisTag = colliders[i].transform.tag;
 		        
 		        if (thisTag == enemyTag) {
 		          
-		        	colliders[did].transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
-		          	colliders[did].transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
+		        	colliders[i].transform.gameObject.SendMessage("hitLocation", Vector3.zero, SendMessageOptions.DontRequireReceiver);
+		          	colliders[i].transform.gameObject.SendMessage("ApplyDamage", attackForce, SendMessageOptions.DontRequireReceiver);
 		          
 		        }
 		      

@@ -340,9 +340,9 @@ public class flybot : MonoBehaviour
 			float distance = radarDistance;
 
 			for(int i =0; i < enemies.Length; i++) {
-				Vector3 diff = (enemies[i].transform.position);
+				Vector3 enemyPosition = enemies[i].transform.position;
 			
-				float curDistance = Vector3.Distance(diff, transform.position);
+				float curDistance = Vector3.Distance(enemyPosition, transform.position);
 
 				// Only enemies strictly closer than radarDistance qualify.
 				if(!(curDistance >= distance)) {

@@ -41,8 +41,8 @@ public class followAircraft : MonoBehaviour
             if (this.smoothRotation)
             {
                 // Using the target's up keeps the camera rolled with the craft.
-                Quaternion b = Quaternion.LookRotation(this.mytarget.position - base.transform.position, this.mytarget.up);
-                base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, Time.deltaTime * this.rotationDamping);
+                Quaternion lookRotation = Quaternion.LookRotation(this.mytarget.position - base.transform.position, this.mytarget.up);
+                base.transform.rotation = Quaternion.Slerp(base.transform.rotation, lookRotation, Time.deltaTime * this.rotationDamping);
             }
             else
             {

@@ -62,11 +62,11 @@ public class missile : MonoBehaviour
 						GameObject closest = null;
 						float distance = radarDistance;
 						for(int i =0; i < enemies.Length; i++) {
-							Vector3 diff = (enemies[i].transform.position);
+							Vector3 enemyPosition = enemies[i].transform.position;
 						
-							float curDistance = Vector3.Distance(diff, transform.position);
+							float curDistance = Vector3.Distance(enemyPosition, transform.position);
 				
-							Vector3 localPos = transform.InverseTransformPoint(diff);
+							Vector3 localPos = transform.InverseTransformPoint(enemyPosition);
 							// Candidates must be strictly within radarDistance, ahead of the nose
 							// and within 45 degrees of the heading. With none, prey stays null and
 							// the search repeats next frame.
