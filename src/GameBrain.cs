@@ -441,7 +441,7 @@ public partial class GameBrain : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		Rect tempBounds = new Rect();
+		Rect tempBounds;
 		
 		
 		if (isRanting)
@@ -895,7 +895,7 @@ public partial class GameBrain : MonoBehaviour
 	public void updateText (string dText)
 	{
 	    if(dText.Length > 0)
-	        conversation = dText.Split(char.Parse("\n"));
+	        conversation = dText.Split('\n');
 					
 	}
 	
@@ -911,7 +911,7 @@ public partial class GameBrain : MonoBehaviour
 				else
 				{
 					 if(tempText.text.Length > 0)
-	       			 conversation = tempText.text.Split(char.Parse("\n"));
+	       			 conversation = tempText.text.Split('\n');
 	       			 
 	       			 // The death lines load from the same resource name with "D" appended.
 	       			 // Achievements load only if that file exists.
@@ -921,14 +921,14 @@ public partial class GameBrain : MonoBehaviour
 					else
 					{
 						 if(tempText.text.Length > 0)
-		       			 deadWords = tempText.text.Split(char.Parse("\n"));
+		       			 deadWords = tempText.text.Split('\n');
 			
 			
 					tempText = (TextAsset)Resources.Load("Achievements", typeof(TextAsset));
 					if (!tempText)
 						print ("I tried to load Achievements.txt and it failed. So you get no prizes.");
 					else if(tempText.text.Length > 0)
-						Achievements = tempText.text.Split(char.Parse("\n"));
+						Achievements = tempText.text.Split('\n');
 					}
 				}
 			}
