@@ -46,11 +46,11 @@ public class c : MonoBehaviour
             position.z = z;
             base.transform.position = position;
             // While steering sideways, pitch loses an extra tenth per frame.
-            this.pitch += (0f - this.pitch) / 10f;
+            this.pitch -= this.pitch / 10f;
         }
         // Both tilts ease toward zero every frame. Pitch 15 becomes 14.25 after one frame.
-        this.pitch += (0f - this.pitch) / 20f;
-        this.yaw += (0f - this.yaw) / 15f;
+        this.pitch -= this.pitch / 20f;
+        this.yaw -= this.yaw / 15f;
         // Yaw is applied as the z (roll) angle and y stays zero, so the heading never turns.
         base.transform.eulerAngles = new Vector3(this.pitch, 0f, this.yaw);
     }
